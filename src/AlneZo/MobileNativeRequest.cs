@@ -198,7 +198,10 @@ namespace AlneZo
 
 		private static void DefaultCallback(UserAction action) 
 		{
-			PerformDefaultBehaviour(action);
+			if(customBehaviour != null)
+				customBehaviour(action);
+			else
+				PerformDefaultBehaviour(action);
 		}
 
 		private static void PerformDefaultBehaviour(UserAction action) 

@@ -1,0 +1,4 @@
+public enum AndroidPermission
+{
+	WRITE_EXTERNAL_STORAGE
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Apps
+{
+	public string App;
+}

@@ -1,0 +1,6 @@
+public class MoreGameDetails
+{
+	public string imagePath;
+	public string gameName;
+	public string storeLink;
+}

@@ -1,0 +1,9 @@
+public class PhoenixDatabaseKey
+{
+	public enum DatabaseKey
+	{
+		KHardPopUpVersion,
+		KRateUsVersion,
+		KRemoveAds
+	}
+}
