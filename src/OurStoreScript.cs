@@ -81,7 +81,7 @@ public class OurStoreScript : MonoBehaviour
 					&& !CheckAndroidGameNotInstalled(ourStoreData.data[i].android))
 				{
 					PlayerManagment.moreList.Add( new MoreGameDetails()
-						{ imagePath = ourStoreData.data[i].imagePath, gameName = ourStoreData.data[i].gameName, storeLink = ourStoreData.data[i].android } );
+						{ imagePath = ourStoreData.data[i].imagePath, gameName = ourStoreData.data[i].gameName, storeLink = "market://details?id=" + ourStoreData.data[i].android } );
 				}	
 			}
 			else if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
@@ -89,7 +89,7 @@ public class OurStoreScript : MonoBehaviour
 				if(ourStoreData.data[i].iOS != PlayerManagment.IosAppId)
 				{
 					PlayerManagment.moreList.Add(new MoreGameDetails()
-						{ imagePath = ourStoreData.data[i].imagePath, gameName = ourStoreData.data[i].gameName, storeLink = ourStoreData.data[i].iOS});	
+						{ imagePath = ourStoreData.data[i].imagePath, gameName = ourStoreData.data[i].gameName, storeLink = "itms-apps://itunes.apple.com/app/id" + ourStoreData.data[i].iOS});	
 				}
 			}
 			else

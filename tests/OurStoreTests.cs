@@ -14,7 +14,7 @@ public class OurStoreTests : GameScene
 		Assert.Equal(120, Host.Store.ViewImg.sizeDelta.y);
 		Assert.True(Host.Store.GameButton.activeSelf);
 		Assert.Contains("Sound played", output.ToString());
-		Assert.Contains("Opened com.example.oceandash", output.ToString());
+		Assert.Contains("Opened market://details?id=com.example.oceandash", output.ToString());
 	}
 
 	[Fact]
@@ -28,15 +28,16 @@ public class OurStoreTests : GameScene
 	}
 
 	[Theory]
-	[InlineData(RuntimePlatform.IPhonePlayer, 2)]
-	[InlineData(RuntimePlatform.WindowsEditor, 3)]
-	public void OtherPlatformsListMore(RuntimePlatform platform, int listed)
+	[InlineData(RuntimePlatform.IPhonePlayer, 2, "itms-apps://itunes.apple.com/app/id")]
+	[InlineData(RuntimePlatform.WindowsEditor, 3, "https://www.google.com")]
+	public void OtherPlatformsListMore(RuntimePlatform platform, int listed, string link)
 	{
 		Application.platform = platform;
 
 		Host.Store.gameObject.SendMessage("Start");
 
 		Assert.Equal(listed, PlayerManagment.moreList.Count);
-		Assert.DoesNotContain(PlayerManagment.moreList, game => game.storeLink == PlayerManagment.IosAppId);
+		Assert.DoesNotContain(PlayerManagment.moreList, game => game.storeLink == link + PlayerManagment.IosAppId);
+		Assert.All(PlayerManagment.moreList, game => Assert.StartsWith(link, game.storeLink));
 	}
 }
