@@ -90,7 +90,7 @@ public class MarketingScript : MonoBehaviour
 
 		if(MarketAPI == string.Empty && MarketAppBundleID == string.Empty && MarketSkuName == string.Empty)
 			return;
-        if (Application.isMobilePlatform && !checkPackageAppIsPresent (MarketAppBundleID))
+        if (Application.platform == RuntimePlatform.Android && !checkPackageAppIsPresent (MarketAppBundleID))
 			return;
 
 		#if UNITY_IOS
@@ -155,7 +155,7 @@ public class MarketingScript : MonoBehaviour
 
 		if(MarketAPI == string.Empty && MarketAppBundleID == string.Empty && MarketSkuName == string.Empty)
 			return;
-        if (Application.isMobilePlatform && !checkPackageAppIsPresent (MarketAppBundleID))
+        if (Application.platform == RuntimePlatform.Android && !checkPackageAppIsPresent (MarketAppBundleID))
 			return;
 
 		if(!TodayTaskAvailable)
@@ -227,7 +227,7 @@ public class MarketingScript : MonoBehaviour
 
 	internal static string GetDeviceID()
 	{
-		if(Application.isMobilePlatform)
+		if(Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
 			AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity"); 
@@ -235,6 +235,8 @@ public class MarketingScript : MonoBehaviour
 			AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
 			return secure.CallStatic<string>("getString", contentResolver, "android_id");
 		}
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
+			return SystemInfo.deviceUniqueIdentifier;
 		return "472444a796783b16";
 	}
 

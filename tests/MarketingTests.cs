@@ -35,6 +35,21 @@ public class MarketingTests : GameScene
 	}
 
 	[Fact]
+	public void OnIPhoneTheTaskPostsTheClickWithTheIPhoneId()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		MarketingScript.NewDate();
+		// The iOS build's ImpressionShow turns the task on; this build is Android's.
+		MarketingScript.TodayTaskAvailable = true;
+		ShowFiveImpressions();
+		Host.ComeBackAfter(30);
+		MarketingScript.CheckImpressionCompleted();
+		MobileNativeAlert.Tap(0);
+
+		Assert.StartsWith("deviceId=" + SystemInfo.deviceUniqueIdentifier + "&", PromoServer.Clicks[^1]);
+	}
+
+	[Fact]
 	public void BackTooSoonFails()
 	{
 		MarketingScript.NewDate();

@@ -110,6 +110,12 @@ namespace UnityEngine
 		}
 	}
 
+	// The phone's identifier for this app, as iOS gives it.
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier = "6F1B2C3D-4E5F-4A6B-8C7D-9E0F1A2B3C4D";
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message)
