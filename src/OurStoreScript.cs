@@ -116,6 +116,7 @@ public class OurStoreScript : MonoBehaviour
 			{
 				AndroidJavaObject jo = installedPackages.Call<AndroidJavaObject>("get", i); 
 				string pn = jo.Get<string>("packageName"); 
+				jo.Dispose();
 				if (pn.CompareTo(bundleName ) == 0)
 				{       
 					return true;
@@ -182,6 +183,7 @@ public class OurStoreScript : MonoBehaviour
 		ViewImg.sprite = Sprite.Create(www.texture, new Rect(0f, 0f, www.texture.width,
 			www.texture.height), new Vector2(0.5f, 0.5f));
 		ViewImg.SetNativeSize();
+		www.Dispose();
 	}
 
 	public void ButtonClicked()

@@ -32,6 +32,9 @@ namespace UnityEngine
 
 		public T Get<T>(string fieldName) { return (T)Invoke(fieldName, null); }
 
+		// Nothing to release: the model holds no Java references.
+		public void Dispose() { }
+
 		protected object Invoke(string member, object[] args)
 		{
 			switch (className + "." + member)

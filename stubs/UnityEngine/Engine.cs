@@ -202,6 +202,8 @@ namespace UnityEngine
 		}
 
 		public Texture2D texture { get { return new Texture2D(bytes); } }
+
+		public void Dispose() { }
 	}
 }
 
