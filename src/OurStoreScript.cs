@@ -78,7 +78,7 @@ public class OurStoreScript : MonoBehaviour
 				// A catalogue entry is listed on Android only if it is not this game and not
 				// already installed on the device.
 				if(ourStoreData.data[i].android != PlayerManagment.BundleId 
-					&& !CheckAndroidGameNotInstalled(ourStoreData.data[i].android))
+					&& !CheckAndroidGameInstalled(ourStoreData.data[i].android))
 				{
 					PlayerManagment.moreList.Add( new MoreGameDetails()
 						{ imagePath = ourStoreData.data[i].imagePath, gameName = ourStoreData.data[i].gameName, storeLink = "market://details?id=" + ourStoreData.data[i].android } );
@@ -103,7 +103,7 @@ public class OurStoreScript : MonoBehaviour
 		GetRandomGame();
 	}
 
-	bool CheckAndroidGameNotInstalled(string bundleName)
+	bool CheckAndroidGameInstalled(string bundleName)
 	{
 		if(Application.platform == RuntimePlatform.Android)
 		{
