@@ -181,7 +181,7 @@ public class MarketingScript : MonoBehaviour
 
 	
 			TimeSpan TMimpressionTime = TimeSpan.FromSeconds(Convert.ToInt64(ImpressionTime));
-			TimeSpan TMimpressionMaxTime = TimeSpan.FromSeconds(Convert.ToInt64("200"));
+			TimeSpan TMimpressionMaxTime = TimeSpan.FromSeconds(200);
 			if((Convert.ToInt64(AppLandingImpressionUTC) >= (Convert.ToInt64(ImpressionUTC) + TMimpressionTime.Ticks))
 				&& (Convert.ToInt64(AppLandingImpressionUTC) <= (Convert.ToInt64(ImpressionUTC) + TMimpressionMaxTime.Ticks)))
 			{
